@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MultiplePrefasManager : MonoBehaviour 
+{
+    public MultiplePrefasManager()
+    { }
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class MultipleRename : MonoBehaviour 
+{
+    public string oldName="*";
+    public string targetName;
+    public bool addTailMark;
+
+	[ContextMenu("RenameGameObject")]
+    public void RenameGameObject()
+    {
+        if(addTailMark)
+        {
+            if(!gameObject.name.EndsWith(targetName))
+            {
+                gameObject.name = gameObject.name + targetName;
+            }
+        }
+        else if(oldName.Contains("*"))
+        {
+            gameObject.name = targetName;
+        }
+        else
+        {
+            gameObject.name=gameObject.name.Replace(oldName,targetName);
+        }
+    }
+
+    [ContextMenu("RenameWithMeshName")]
+    public void RenameWithMeshName()
+    {
+        MeshFilter meshFileter = GetComponent<MeshFilter>();
+        if(meshFileter !=null)
+        {
+            Mesh temp = meshFileter.sharedMesh;
+            if(Application.isPlaying)
+            {
+                temp = meshFileter.mesh;
+            }
+
+            if(temp!=null)
+            {
+                gameObject.name = temp.name;
+            }
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+public class PagePoint1 : MonoBehaviour {
+    public Sprite choosePoint;
+    public Sprite noChoosePoint;
+    public float yDistance;
+    public float xDistance =10;
+    public Vector2 positionOffset;
+    public PageSelect selector;
+
+    public bool freashPositionInRuntime;//是否实时刷新位置信息
+
+    public List<Image> points = new List<Image>();
+
+
+
+
+	// Use this for initialization
+	void Start () {
+        points.Clear();
+        Invoke("Creat", 0.1f);
+       
+
+    }
+
+    public void Creat()
+    {
+        for (int i = 0; i < points.Count; i++)
+        {
+            if (points[i] != null)
+                Destroy(points[i].gameObject);
+        }
+        for (int i = 0; i < selector.maxPage; i++)
+        {
+            GameObject go = new GameObject();
+            go.AddComponent<Image>().rectTransform.sizeDelta = Vector2.zero;
+            go.name = "point" + i;
+            go.transform.parent = transform;
+            go.transform.localScale = Vector3.one;
+            points.Add(go.GetComponent<Image>());
+        }
+        FreashPosition();
+    }
+
+    void FreashPosition()
+    {
+        for (int i = 0; i < points.Count; i++)
+        {
+            points[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(i * xDistance, i * yDistance) + positionOffset;
+        }
+    }
+
+    void FreashPoint()
+    {
+        if (points.Count != 0)
+        {
+            for (int i = 0; i < points.Count; i++)
+            {
+                points[i].sprite = noChoosePoint;
+                points[i].SetNativeSize();
+            }
+            points[selector.nowPage].sprite = choosePoint;
+            points[selector.nowPage].SetNativeSize();
+        }
+
+    }
+	// Update is called once per frame
+	void Update () {
+        if (freashPositionInRuntime)
+            FreashPosition();
+        FreashPoint();
+	}
+}

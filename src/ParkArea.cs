@@ -1,0 +1,84 @@
+using UnityEngine;
+using System.Collections;
+
+public class ParkArea : MonoBehaviour {
+    public ParkTriger[] Sides;
+    public ParkTriger center;
+    public float angle;
+    public float time;
+    public float progress;
+    public bool succeed;
+    public GameObject parkinfo;
+    public bool needDir;
+    float targetSpeed;
+    public ParkInfo bar;
+    public float completeTime = 2f;
+
+    public string ParkCompleteSendMessge = "ParkComplete";
+	// Use this for initialization
+	void Start () {
+        
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        if (succeed)
+        {
+            return;
+        }
+        if (center.hitCount > 0 && !succeed)
+        {
+            Vector3 vec = center.target.parent.GetComponent<Rigidbody>().velocity;
+            vec.y = 0;
+            targetSpeed = vec.magnitude;
+            if (Sides[0].hitCount == 0 && Sides[1].hitCount == 0 && Sides[2].hitCount == 0 && Sides[3].hitCount == 0 && center.hitCount>0 &&targetSpeed<0.1f)
+            {
+                if (needDir)
+                {
+                    angle = Vector3.Angle(transform.forward, center.target.forward);
+                    if (angle > 45f)
+                    {
+                        return;
+                    }
+                }
+                if (!bar)
+                {
+                    bar= (Instantiate(Resources.Load("ParkInfo")) as GameObject).GetComponent<ParkInfo>();
+                }
+
+                time += Time.deltaTime;
+                if (time >= completeTime)
+                {
+                    time = completeTime;
+                    succeed = true;
+                    
+                    Hashtable hs = new Hashtable();
+
+                    hs.Add("fuck", gameObject);
+                    if (bar)
+                    {
+                        Destroy(bar.gameObject);
+                    }
+
+                    gameObject.SendMessage("ParkOK", center.target.gameObject, SendMessageOptions.DontRequireReceiver);
+                    NotificationCenter.DefaultCenter.PostNotification(this, ParkCompleteSendMessge);
+                }
+                bar.SetBar(progress);
+            }
+            else
+            {
+                time = 0f;
+            }
+           
+            progress = time / completeTime;
+            
+        }
+        else
+        {
+            if (bar)
+            {
+                Destroy(bar.gameObject);
+            }
+        }
+	}
+}

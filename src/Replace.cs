@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Replace : MonoBehaviour {
+
+    public GameObject replaceObj;
+	void Awake () {
+        Debug.Log("xdcfds");
+        GameObject go = Instantiate(replaceObj, transform.position, transform.rotation) as GameObject;
+        go.transform.parent = transform.parent;
+        Destroy(gameObject);
+	}
+}
