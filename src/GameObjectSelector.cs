@@ -11,7 +11,7 @@ using UnityEditor;
 #endif
 public class GameObjectSelector : MonoBehaviour {
 
-    public enum SearchType
+    public enum SearchInactiveType
     {
         INCLUDE_INACTIVE,
         EXCLUDE_INACTIVE

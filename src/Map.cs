@@ -1,5 +1,4 @@
 using UnityEngine;
-using BehaviorDesigner.Runtime;
 
 public class Map : MonoBehaviour {
     public bool easy;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.ImageEffects;
 
 public class Shop : MonoBehaviour {
 	// Use this for initialization

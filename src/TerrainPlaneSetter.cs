@@ -104,7 +104,18 @@ public class TerrainPlaneSetter : MonoBehaviour
     [ContextMenu("SetTerrainPlane")]
     public void SetTerrainPlane()
     {
-
+        Bounds bounds = targetShadeCollider.bounds;
+        RaycastHit hit;
+        for (float x = bounds.min.x; x <= bounds.max.x; x += interval)
+        {
+            for (float z = bounds.min.z; z <= bounds.max.z; z += interval)
+            {
+                if (Physics.Raycast(new Vector3(x, bounds.max.y + detectHighOffset, z), Vector3.down, out hit, float.MaxValue) && IsAvailableCollider(hit))
+                {
+                    SetTerrainHeight(hit.point, setterMode);
+                }
+            }
+        }
     }
 
     bool IsAvailableCollider(RaycastHit hit)

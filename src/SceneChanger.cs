@@ -1,0 +1,4 @@
+public class SceneChanger
+{
+    public static int index;
+}
