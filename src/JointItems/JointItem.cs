@@ -40,7 +40,7 @@ namespace JointItems
         void Update()
         {
             float value = GetCurrentValue();
-            if (value == targetValue)
+            if (value == targetValue || Time.deltaTime == 0)
             {
                 return;
             }
