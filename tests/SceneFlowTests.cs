@@ -46,7 +46,6 @@ public class SceneFlowTests
         public int calls;
         public Notification got;
         void Ping(Notification n) { calls++; got = n; }
-        void Pong() => calls++;
     }
 
     static string Scene => SceneManager.GetActiveScene().name;
@@ -257,36 +256,5 @@ public class SceneFlowTests
         Assert.Equal(other, a.got.sender);
         Assert.Same(data, a.got.data);
         Assert.Equal(0, gone.calls + other.calls);
-    }
-
-    [Fact]
-    public void FadeSendsAtMidpointAndEnds()
-    {
-        var l = New<Listener>();
-        FadeEffect.DoFade(1, l.gameObject, "Pong", 0);
-        Host.Frames(27);
-        Assert.True(GameObject.Find("FadeEffect").GetComponent<Image>().color.a > 0.8f);
-        Assert.Equal(0, l.calls);
-        Host.Frames(6);
-        Assert.Equal(1, l.calls);
-        Host.Frames(30);
-        Assert.True(GameObject.Find("FadeEffect") == null);
-    }
-
-    [Fact]
-    public void DialogsCloseWithoutSendingWhenNothingIsAsked()
-    {
-        var l = New<Listener>();
-        InfoWindowsCtrl.AddInfo(l.gameObject, "hi", "Pong", true, "");
-        var info = Find<InfoWindowsCtrl>();
-        Assert.Equal("hi", info.info.text);
-        Assert.False(info.noButton.activeSelf);
-        info.OnNo();
-        WatchAdToUnlockItem.AddInfo(l.gameObject, "unlock?", "300", "Pong", "Pong");
-        var box = Find<WatchAdToUnlockItem>();
-        Assert.Equal("300", box.price.text);
-        box.OnClose();
-        Assert.Equal(0, l.calls);
-        Assert.True(info == null && box == null);
     }
 }

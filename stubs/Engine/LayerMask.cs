@@ -10,11 +10,6 @@ namespace UnityEngine
         public int value;
         static string[] names;
 
-        public static implicit operator int(LayerMask mask)
-        {
-            return mask.value;
-        }
-
         public static implicit operator LayerMask(int intVal)
         {
             return new LayerMask { value = intVal };
@@ -49,25 +44,6 @@ namespace UnityEngine
         public static int NameToLayer(string layerName)
         {
             return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(Names, layerName);
-        }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < Names.Length ? Names[layer] : "";
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int layer = NameToLayer(n);
-                if (layer != -1)
-                {
-                    mask |= 1 << layer;
-                }
-            }
-            return mask;
         }
     }
 }

@@ -13,22 +13,12 @@ namespace UnityEngine
             this.x = x; this.y = y; this.z = z;
         }
 
-        public Vector3 (float x, float y) : this(x, y, 0f) { }
-
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 down { get { return new Vector3(0, -1, 0); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-        public static Vector3 back { get { return new Vector3(0, 0, -1); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-        public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
-
-        public float this[int i]
-        {
-            get { return i == 0 ? x : i == 1 ? y : i == 2 ? z : throw new IndexOutOfRangeException(); }
-            set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else throw new IndexOutOfRangeException(); }
-        }
 
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
         public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
@@ -45,8 +35,6 @@ namespace UnityEngine
             return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         }
 
-        public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-
         public static float Angle (Vector3 from, Vector3 to)
         {
             float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
@@ -60,27 +48,16 @@ namespace UnityEngine
             return a + (b - a) * Mathf.Clamp01(t);
         }
 
-        public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta)
-        {
-            Vector3 to = target - current;
-            float d = to.magnitude;
-            if (d <= maxDistanceDelta || d == 0f)
-                return target;
-            return current + to / d * maxDistanceDelta;
-        }
-
         public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
         public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public static Vector3 operator - (Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator * (Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator * (float d, Vector3 a) { return a * d; }
         public static Vector3 operator / (Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
         public static bool operator == (Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 1e-10f; }
         public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
 
-        public static implicit operator Vector2 (Vector3 v) { return new Vector2(v.x, v.y); }
         public static implicit operator Vector3 (Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 
         public override bool Equals (object other)
@@ -117,9 +94,6 @@ namespace UnityEngine
 
         public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-        public static Vector2 operator * (Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-        public static Vector2 operator * (float d, Vector2 a) { return a * d; }
-        public static Vector2 operator / (Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
         public static bool operator == (Vector2 a, Vector2 b) { return (a - b).magnitude < 1e-5f; }
         public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
 
@@ -203,14 +177,6 @@ namespace UnityEngine
             return q * Euler(0f, 0f, Mathf.Atan2(-u.x, u.y) * Mathf.Rad2Deg);
         }
 
-        static float Dot (Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-
-        public static float Angle (Quaternion a, Quaternion b)
-        {
-            float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return d > 0.999999f ? 0f : (float)Math.Acos(d) * 2f * Mathf.Rad2Deg;
-        }
-
         public static Quaternion operator * (Quaternion a, Quaternion b)
         {
             return new Quaternion(
@@ -226,9 +192,6 @@ namespace UnityEngine
             Vector3 t = 2f * Vector3.Cross(u, v);
             return v + q.w * t + Vector3.Cross(u, t);
         }
-
-        public static bool operator == (Quaternion a, Quaternion b) { return Dot(a, b) > 0.999999f; }
-        public static bool operator != (Quaternion a, Quaternion b) { return !(a == b); }
 
         public override bool Equals (object other)
         {
@@ -250,14 +213,10 @@ namespace UnityEngine
         public Color (float r, float g, float b) : this(r, g, b, 1f) { }
 
         public static Color white { get { return new Color(1, 1, 1); } }
-        public static Color black { get { return new Color(0, 0, 0); } }
         public static Color red { get { return new Color(1, 0, 0); } }
         public static Color green { get { return new Color(0, 1, 0); } }
         public static Color blue { get { return new Color(0, 0, 1); } }
         public static Color yellow { get { return new Color(1f, 0.9215686f, 0.01568628f); } }
-        public static Color clear { get { return new Color(0, 0, 0, 0); } }
-        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
-        public static Color grey { get { return gray; } }
 
         public static Color Lerp (Color a, Color b, float t)
         {
@@ -266,10 +225,7 @@ namespace UnityEngine
 
         public static Color operator + (Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
         public static Color operator - (Color a, Color b) { return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a); }
-        public static Color operator * (Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
         public static Color operator * (Color a, float d) { return new Color(a.r * d, a.g * d, a.b * d, a.a * d); }
-        public static Color operator * (float d, Color a) { return a * d; }
-        public static Color operator / (Color a, float d) { return new Color(a.r / d, a.g / d, a.b / d, a.a / d); }
 
         public static bool operator == (Color x, Color y)
         {
@@ -296,23 +252,14 @@ namespace UnityEngine
     {
         public const float PI = (float)Math.PI;
         public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
-        public const float Epsilon = float.Epsilon;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
 
         public static float Abs (float f) { return Math.Abs(f); }
-        public static int Abs (int v) { return Math.Abs(v); }
-        public static float Min (float a, float b) { return a < b ? a : b; }
-        public static int Min (int a, int b) { return a < b ? a : b; }
         public static float Max (float a, float b) { return a > b ? a : b; }
-        public static int Max (int a, int b) { return a > b ? a : b; }
         public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01 (float v) { return Clamp(v, 0f, 1f); }
-        public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-        public static float LerpUnclamped (float a, float b, float t) { return a + (b - a) * t; }
-        public static float InverseLerp (float a, float b, float v) { return a != b ? Clamp01((v - a) / (b - a)) : 0f; }
 
         public static float MoveTowards (float current, float target, float maxDelta)
         {
@@ -323,39 +270,16 @@ namespace UnityEngine
 
         public static float Repeat (float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
 
-        public static float PingPong (float t, float length)
-        {
-            t = Repeat(t, length * 2f);
-            return length - Math.Abs(t - length);
-        }
-
         public static int RoundToInt (float f) { return (int)Math.Round(f); }
-        public static int FloorToInt (float f) { return (int)Math.Floor(f); }
-        public static int CeilToInt (float f) { return (int)Math.Ceiling(f); }
-        public static float Round (float f) { return (float)Math.Round(f); }
         public static float Floor (float f) { return (float)Math.Floor(f); }
-        public static float Ceil (float f) { return (float)Math.Ceiling(f); }
         public static float Sqrt (float f) { return (float)Math.Sqrt(f); }
-        public static float Sin (float f) { return (float)Math.Sin(f); }
-        public static float Cos (float f) { return (float)Math.Cos(f); }
-        public static float Tan (float f) { return (float)Math.Tan(f); }
         public static float Atan2 (float y, float x) { return (float)Math.Atan2(y, x); }
-        public static float Acos (float f) { return (float)Math.Acos(f); }
-        public static float Asin (float f) { return (float)Math.Asin(f); }
-        public static float Pow (float f, float p) { return (float)Math.Pow(f, p); }
         public static float Sign (float f) { return f >= 0f ? 1f : -1f; }
-
-        public static bool Approximately (float a, float b)
-        {
-            return Math.Abs(b - a) < Max(1e-6f * Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-        }
     }
 
     public static class Random
     {
         static System.Random rng = new System.Random();
-
-        public static void InitState (int seed) { rng = new System.Random(seed); }
 
         public static float value { get { return (float)(rng.Next() / (double)(int.MaxValue - 1)); } }
 

@@ -35,11 +35,6 @@ namespace UnityEngine
         {
             return (int[])subMeshes[submesh].Clone();
         }
-
-        public void SetTriangles(int[] triangles, int submesh)
-        {
-            subMeshes[submesh] = (int[])triangles.Clone();
-        }
     }
 
     public class MeshFilter : Component
@@ -84,16 +79,6 @@ namespace UnityEngine
             get { return mats.Length > 0 ? Own(0) : null; }
             set { sharedMaterial = value; }
         }
-
-        public Material[] materials
-        {
-            get
-            {
-                for (int i = 0; i < mats.Length; i++) Own(i);
-                return sharedMaterials;
-            }
-            set { sharedMaterials = value; }
-        }
     }
 
     public class MeshRenderer : Renderer
@@ -119,8 +104,6 @@ namespace UnityEngine
             color = source.color;
             textures = new Dictionary<string, Texture>(source.textures);
         }
-
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         public void SetTexture(string name, Texture value)
         {
@@ -164,9 +147,7 @@ namespace UnityEngine
 
     public enum TextureFormat
     {
-        RGB24 = 3,
-        ARGB32 = 5,
-        RGBA32 = 4
+        RGB24 = 3
     }
 
     public class Cubemap : Texture
@@ -188,7 +169,6 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public Color color = Color.white;
-        public float intensity = 1;
     }
 
     public class Projector : Behaviour
@@ -222,11 +202,6 @@ namespace UnityEngine
             state = stateName;
         }
 
-        public void Play(string stateName)
-        {
-            state = stateName;
-        }
-
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             return new AnimatorStateInfo { state = state };
@@ -245,10 +220,6 @@ namespace UnityEngine
         public static Color color;
 
         public static void DrawSphere(Vector3 center, float radius)
-        {
-        }
-
-        public static void DrawLine(Vector3 from, Vector3 to)
         {
         }
     }
