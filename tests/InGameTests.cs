@@ -144,7 +144,7 @@ public class InGameTests
         Host.PressKey(KeyCode.C);
         Host.Frames(90);
         Assert.False(car.isCanUse);
-        Assert.Equal(4, r.got.Count(n => n.data["RideCar"] == n.sender));
+        Assert.Equal(4, r.got.Count(n => n.data["RideCar"] == (object)n.sender));
         Assert.Equal("UnRideCar", r.got[3].name);
     }
 
