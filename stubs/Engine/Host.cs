@@ -90,9 +90,7 @@ namespace EngineStandIn
             inFrame = true;
             Time.unscaledDeltaTime = deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
-            Time.unscaledTime += deltaTime;
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             keys = nextKeys;
             nextKeys = new HashSet<KeyCode>();
             buttons = nextButtons;
@@ -204,9 +202,8 @@ namespace EngineStandIn
             pendingScene = null;
             inFrame = false;
             QuitRequested = false;
-            Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0f;
+            Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0f;
             Time.timeScale = 1f;
-            Time.frameCount = 0;
             if (Resetting != null)
             {
                 Resetting();

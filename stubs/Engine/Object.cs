@@ -10,8 +10,6 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int nextId;
-        int id = ++nextId;
         string objectName = "";
         internal bool destroyed;
 
@@ -19,11 +17,6 @@ namespace UnityEngine
         {
             get { return objectName; }
             set { objectName = value; }
-        }
-
-        public int GetInstanceID()
-        {
-            return id;
         }
 
         public override string ToString()
@@ -54,9 +47,7 @@ namespace UnityEngine
 
         internal Object ShallowCopy()
         {
-            Object copy = (Object)MemberwiseClone();
-            copy.id = ++nextId;
-            return copy;
+            return (Object)MemberwiseClone();
         }
 
         public static Object Instantiate(Object original)
@@ -216,11 +207,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         public void SetActive(bool value)
         {
             if (active == value)
@@ -353,11 +339,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            return components.Find(c => type.IsInstanceOfType(c));
-        }
-
         public Component GetComponent(string type)
         {
             return components.Find(c => IsOfTypeName(c, type));
@@ -388,12 +369,6 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T[] found = GetComponentsInChildren<T>();
-            return found.Length > 0 ? found[0] : default(T);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<T> found = new List<T>();
@@ -405,11 +380,6 @@ namespace UnityEngine
                 }
             }
             return found.ToArray();
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            return ComponentsInChildren(includeInactive).FindAll(c => type.IsInstanceOfType(c)).ToArray();
         }
 
         internal List<Component> ComponentsInChildren(bool includeInactive)

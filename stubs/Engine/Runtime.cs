@@ -20,19 +20,12 @@ namespace UnityEngine
         public static float deltaTime;
         public static float unscaledDeltaTime;
         public static float time;
-        public static float unscaledTime;
         public static float timeScale = 1f;
-        public static int frameCount;
     }
 
     public static class Input
     {
         public static bool GetKeyDown(KeyCode key)
-        {
-            return Host.keys.Contains(key);
-        }
-
-        public static bool GetKey(KeyCode key)
         {
             return Host.keys.Contains(key);
         }
@@ -103,10 +96,6 @@ namespace UnityEngine
         {
             prefs.Clear();
         }
-
-        public static void Save()
-        {
-        }
     }
 
     public static class Application
@@ -121,11 +110,6 @@ namespace UnityEngine
             get { return Host.sceneName; }
         }
 
-        public static void LoadLevel(string name)
-        {
-            Host.LoadScene(name);
-        }
-
         public static void Quit()
         {
             Host.QuitRequested = true;
@@ -137,11 +121,6 @@ namespace UnityEngine
         public static void Log(object message)
         {
             Console.WriteLine(message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Console.WriteLine("Warning: " + message);
         }
 
         public static void LogError(object message)
