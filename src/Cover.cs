@@ -49,6 +49,7 @@ public class Cover : MonoBehaviour {
 	}
 
 	public void OnCloseSetting(){
+		isSettingOpen = false;
 		UITween.HideTween ("Setting");
 	}
 
@@ -58,6 +59,7 @@ public class Cover : MonoBehaviour {
 
 	public void OnPlayer(){
 		if (PlayerPrefs.GetInt ("IsFirstEnterGame", 1) == 1) {
+			PlayerPrefs.SetInt ("IsFirstEnterGame", 0);
 			Loading.LoadScene("ingame","Loading");
 				} else {
 			Loading.LoadScene ("Garage", "Loading");

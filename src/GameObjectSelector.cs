@@ -65,7 +65,7 @@ public class GameObjectSelector : MonoBehaviour {
     #region 读取工具为字符串
     public static string GetFilterStr<T>() where T : UnityEngine.Object
     {
-        string typeStr = typeof(T).ToString();
+        string typeStr = typeof(T).Name;
 
         string result = string.Empty;
 

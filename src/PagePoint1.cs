@@ -32,6 +32,7 @@ public class PagePoint1 : MonoBehaviour {
             if (points[i] != null)
                 Destroy(points[i].gameObject);
         }
+        points.Clear();
         for (int i = 0; i < selector.maxPage; i++)
         {
             GameObject go = new GameObject();

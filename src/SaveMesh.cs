@@ -80,7 +80,7 @@ public class SaveMesh : MonoBehaviour
         foreach (Vector3 v in mesh.normals)
         {
             Vector3 v2=mf.transform.TransformDirection(v);
-            sb.Append(string.Format("vn {0} {1} {2}\n", v2.x, v2.y, v2.z));
+            sb.Append(string.Format("vn {0} {1} {2}\n", -v2.x, v2.y, v2.z));
         }
         sb.Append("\n");
 

@@ -33,6 +33,8 @@ public class EditorToolTests
         return c.targetSelector.results.ToArray();
     }
 
+    static string F<T>() where T : Object => GameObjectSelector.GetFilterStr<T>();
+
     GameObjectSelector Tree()
     {
         wall = Add<MeshRenderer>("Wall", root);
@@ -76,7 +78,7 @@ public class EditorToolTests
         Assert.Equal(new Component[] { door }, Cull(tc));
         tc.expectLayers = 0; tc.expectTags.Add("Finish");
         Assert.Equal(new Component[] { wall }, Cull(tc));
-        Assert.Equal("t:UnityEngine.Material", GameObjectSelector.GetFilterStr<Material>());
+        Assert.Equal("t:Material t:Texture t:Prefab t:Script t:Cubemap t:GameObjectSelector", string.Join(" ", F<Material>(), F<Texture>(), F<GameObject>(), F<MonoBehaviour>(), F<Cubemap>(), F<GameObjectSelector>()));
     }
 
     [Fact]
@@ -159,11 +161,11 @@ public class EditorToolTests
         root.AddComponent<MeshRenderer>().sharedMaterials = new[] { ma };
         var mf = root.AddComponent<MeshFilter>();
         root.transform.position = new Vector3(1, 2, 3);
-        Vector3 n = Vector3.forward;
-        mf.sharedMesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.right, Vector3.up }, normals = new[] { n, n, n }, uv = new[] { Vector2.zero, Vector2.right, Vector2.up }, triangles = new[] { 0, 1, 2 } };
+        Vector3 n = Vector3.right;
+        mf.sharedMesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.up, Vector3.forward }, normals = new[] { n, n, n }, uv = new[] { Vector2.zero, Vector2.right, Vector2.up }, triangles = new[] { 0, 1, 2 } };
         string f = Path.GetTempFileName();
         SaveMesh.MeshToFile(mf, f);
-        Assert.Equal("g Root\nv -1 2 3\nv -2 2 3\nv -1 3 3\n\nvn 0 0 1\nvn 0 0 1\nvn 0 0 1\n\nvt 0 0\nvt 1 0\nvt 0 1\n\nusemtl A\nusemap A\nf 2/2/2 1/1/1 3/3/3\n", File.ReadAllText(f));
+        Assert.Equal("g Root\nv -1 2 3\nv -1 3 3\nv -1 2 4\n\nvn -1 0 0\nvn -1 0 0\nvn -1 0 0\n\nvt 0 0\nvt 1 0\nvt 0 1\n\nusemtl A\nusemap A\nf 2/2/2 1/1/1 3/3/3\n", File.ReadAllText(f));
         File.Delete(f);
     }
 

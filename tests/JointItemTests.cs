@@ -81,7 +81,10 @@ public class JointItemTests
         beam.transform.localScale = new Vector3(2, 1, 1);
         target.connectedItems.AddRange(new JointItem[] { toward, line, beam });
         foreach (JointItem j in new JointItem[] { line, tele, beam, target }) j.Init();
-        target.SetPercentValue(0.75f, true);
+        target.SetPercentValue(0.75f, false);
+        Host.Frames(4, 0.5f);
+        Assert.Equal((1f, 2f), (tele.GetCurrentValue(), beam.transform.localScale.x));
+        Host.Frames(4, 0.5f);
         Assert.Equal(1, toward.transform.forward.x, 4);
         Assert.Equal(1, target.transform.forward.x, 4);
         Assert.Equal((2f, 3f), (tele.GetCurrentValue(), beam.transform.localScale.x));

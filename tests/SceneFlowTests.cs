@@ -105,6 +105,9 @@ public class SceneFlowTests
         Assert.Equal(0f, PersistentAudioSettings.MixerVolume);
         Assert.Equal(1f, PersistentAudioSettings.MusicVolume);
         c.OnSetting();
+        c.OnCloseSetting();
+        Assert.False(Shown("Setting"));
+        c.OnSetting();
         Assert.True(Shown("Setting"));
         c.OnSetting();
         Assert.False(Shown("Setting"));
@@ -117,12 +120,6 @@ public class SceneFlowTests
         Assert.Equal("Loading", Scene);
         Host.Frames(2);
         Assert.Equal("ingame", Scene);
-    }
-
-    [Fact]
-    public void CoverPlayAfterFirstStartGoesToGarage()
-    {
-        PlayerPrefs.SetInt("IsFirstEnterGame", 0);
         Load("Cover");
         Find<Cover>().OnPlayer();
         Assert.Equal("Loading", Scene);

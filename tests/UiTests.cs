@@ -202,7 +202,11 @@ public class UiTests
         Assert.Empty(page.points);
         Host.Frames(6);
         Assert.Equal(3, page.transform.childCount);
-        for (int i = 0; i < 3; i++)
+        select.maxPage = 4;
+        page.Creat();
+        Host.Frame();
+        Assert.Equal((4, 4), (page.points.Count, page.transform.childCount));
+        for (int i = 0; i < 4; i++)
         {
             Assert.Equal(i * 20f, page.points[i].rectTransform.anchoredPosition.x);
             Assert.Same(i == 1 ? page.choosePoint : page.noChoosePoint, page.points[i].sprite);

@@ -18,6 +18,7 @@ namespace JointItems
         public float targetValue;
         public float actionSpeed = 1;
         public List<JointItem> connectedItems = new List<JointItem>();
+        bool actionFlag;
 
         public float Length
         {
@@ -40,7 +41,7 @@ namespace JointItems
         void Update()
         {
             float value = GetCurrentValue();
-            if (value == targetValue || Time.deltaTime == 0)
+            if (!actionFlag || value == targetValue || Time.deltaTime == 0)
             {
                 return;
             }
@@ -90,6 +91,7 @@ namespace JointItems
         public virtual void SetTargetValue(float value, bool immediately)
         {
             targetValue = value;
+            actionFlag = !immediately;
             if (immediately)
             {
                 SetCurrentValue(value);
@@ -99,6 +101,7 @@ namespace JointItems
         public virtual void SetActionDirection(int direction, float target)
         {
             targetValue = direction == 0 ? GetCurrentValue() : target;
+            actionFlag = direction != 0;
         }
 
         public void RecaculateActionSpeed(float time)
