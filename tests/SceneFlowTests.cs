@@ -115,16 +115,14 @@ public class SceneFlowTests
         c.OnHelp();
         Wait(2);
         Assert.Equal("Help", Scene);
-        Load("Cover");
-        Find<Cover>().OnPlayer();
-        Assert.Equal("Loading", Scene);
-        Host.Frames(2);
-        Assert.Equal("ingame", Scene);
-        Load("Cover");
-        Find<Cover>().OnPlayer();
-        Assert.Equal("Loading", Scene);
-        Host.Frames(2);
-        Assert.Equal("Garage", Scene);
+        foreach (string next in new[] { "ingame", "Garage" })
+        {
+            Load("Cover");
+            Find<Cover>().OnPlayer();
+            Assert.Equal("Loading", Scene);
+            Host.Frames(2);
+            Assert.Equal(next, Scene);
+        }
     }
 
     [Fact]
