@@ -16,11 +16,11 @@ public class GoUpTriger : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (Input.GetKeyDown (KeyCode.V)) {
+		if (havePeople && Input.GetKeyDown (KeyCode.V)) {
 			FadeEffect.DoFade (1, gameObject, "DoRide", 0);
 			MasterAudio.PlaySound ("Ride");
 		}
-		if (Input.GetKeyDown (KeyCode.C)) {
+		if (havePeople && Input.GetKeyDown (KeyCode.C)) {
 			FadeEffect.DoFade (1, gameObject, "DoUnRide", 0);
 			MasterAudio.PlaySound ("Ride");
 		}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 using System.Text;
 
 public class SaveMesh : MonoBehaviour 
@@ -72,7 +73,7 @@ public class SaveMesh : MonoBehaviour
         foreach (Vector3 v in mesh.vertices)
         {
             Vector3 v2 = mf.transform.TransformPoint(v);
-            sb.Append(string.Format("v {0} {1} {2}\n", -v2.x, v2.y, v2.z));
+            sb.Append(string.Format(CultureInfo.InvariantCulture, "v {0} {1} {2}\n", -v2.x, v2.y, v2.z));
         }
         sb.Append("\n");
 
@@ -80,7 +81,7 @@ public class SaveMesh : MonoBehaviour
         foreach (Vector3 v in mesh.normals)
         {
             Vector3 v2=mf.transform.TransformDirection(v);
-            sb.Append(string.Format("vn {0} {1} {2}\n", -v2.x, v2.y, v2.z));
+            sb.Append(string.Format(CultureInfo.InvariantCulture, "vn {0} {1} {2}\n", -v2.x, v2.y, v2.z));
         }
         sb.Append("\n");
 
@@ -88,7 +89,7 @@ public class SaveMesh : MonoBehaviour
 		foreach (Vector2 v in mesh.uv)
         {
 			Vector3 temp = v;
-            sb.Append(string.Format("vt {0} {1}\n", temp.x, temp.y));
+            sb.Append(string.Format(CultureInfo.InvariantCulture, "vt {0} {1}\n", temp.x, temp.y));
         }
 
         for (int material = 0; material < mesh.subMeshCount; material++)

@@ -12,7 +12,7 @@ public class Shop : MonoBehaviour {
         if (ChangeScene.lastSceneName == "Garage")
         {
             Loading.LoadScene(ChangeScene.lastSceneName, "Loading");
-            
+            return;
         }
         ChangeScene.StartChange(ChangeScene.lastSceneName, 2f);
     }

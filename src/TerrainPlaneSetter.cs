@@ -24,9 +24,9 @@ public class TerrainPlaneSetter : MonoBehaviour
     [ContextMenu("FreshUnit")]
     public void FreshUnit()
     {
-        targetUnit.x = targetTerrain.terrainData.size.x/targetTerrain.terrainData.heightmapResolution;
+        targetUnit.x = targetTerrain.terrainData.size.x/(targetTerrain.terrainData.heightmapResolution - 1);
         targetUnit.y = targetTerrain.terrainData.size.y;
-        targetUnit.z = targetTerrain.terrainData.size.z / targetTerrain.terrainData.heightmapResolution;
+        targetUnit.z = targetTerrain.terrainData.size.z / (targetTerrain.terrainData.heightmapResolution - 1);
     }
 
     public Vector3 SetTerrainHeight(Vector3 worldPosition,TerrainSetterMode mode =TerrainSetterMode.TargetHeight)

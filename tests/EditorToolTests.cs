@@ -160,12 +160,13 @@ public class EditorToolTests
     {
         root.AddComponent<MeshRenderer>().sharedMaterials = new[] { ma };
         var mf = root.AddComponent<MeshFilter>();
-        root.transform.position = new Vector3(1, 2, 3);
+        root.transform.position = new Vector3(1.5f, 2, 3);
+        System.Globalization.CultureInfo.CurrentCulture = new("de");
         Vector3 n = Vector3.right;
         mf.sharedMesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.up, Vector3.forward }, normals = new[] { n, n, n }, uv = new[] { Vector2.zero, Vector2.right, Vector2.up }, triangles = new[] { 0, 1, 2 } };
         string f = Path.GetTempFileName();
         SaveMesh.MeshToFile(mf, f);
-        Assert.Equal("g Root\nv -1 2 3\nv -1 3 3\nv -1 2 4\n\nvn -1 0 0\nvn -1 0 0\nvn -1 0 0\n\nvt 0 0\nvt 1 0\nvt 0 1\n\nusemtl A\nusemap A\nf 2/2/2 1/1/1 3/3/3\n", File.ReadAllText(f));
+        Assert.Equal("g Root\nv -1.5 2 3\nv -1.5 3 3\nv -1.5 2 4\n\nvn -1 0 0\nvn -1 0 0\nvn -1 0 0\n\nvt 0 0\nvt 1 0\nvt 0 1\n\nusemtl A\nusemap A\nf 2/2/2 1/1/1 3/3/3\n", File.ReadAllText(f));
         File.Delete(f);
     }
 
@@ -205,7 +206,7 @@ public class EditorToolTests
     {
         var t = root.AddComponent<TerrainPlaneSetter>();
         t.targetTerrain = root.AddComponent<Terrain>();
-        t.targetTerrain.terrainData = new TerrainData { heightmapResolution = 10, size = new Vector3(10, 10, 10) };
+        t.targetTerrain.terrainData = new TerrainData { heightmapResolution = 11, size = new Vector3(10, 10, 10) };
         t.FreshUnit();
         t.testTransform = new GameObject("Test").transform;
         return t;
@@ -217,9 +218,9 @@ public class EditorToolTests
     public void TerrainPlaneSetterSetsHeights()
     {
         TerrainPlaneSetter t = Setter();
-        t.testTransform.position = new Vector3(2, 3, 4);
+        t.testTransform.position = new Vector3(5, 3, 4);
         t.SetToTestHeight();
-        t.testXIndex = 2; t.testYIndex = 4;
+        t.testXIndex = 5; t.testYIndex = 4;
         Assert.Equal(0.3f, t.GetToTargetPositionHeight(), 5);
         t.testTransform.position = Vector3.zero;
         t.SetToTestPosition();
@@ -242,7 +243,7 @@ public class EditorToolTests
         Assert.Equal(0.4f, H(t, 1, 1), 5);
         t.SetTerrainHeight(new Vector3(1, 2, 1), Mode.OnlyDecreaseHeigh);
         t.SetTerrainHeight(new Vector3(-1, 5, 1));
-        t.SetTerrainHeight(new Vector3(1, 5, 10));
+        t.SetTerrainHeight(new Vector3(1, 5, 11));
         Assert.Equal(0.2f, H(t, 1, 1), 5);
     }
 

@@ -137,7 +137,10 @@ public class InGameTests
     {
         var r = Watch(new GameObject(), "RideCar", "UnRideCar");
         var car = New<VehicleController>();
-        New<RideTriger>().car = New<GoUpTriger>().car = car.gameObject;
+        var a = New<RideTriger>();
+        var b = New<GoUpTriger>();
+        a.car = b.car = New<RideTriger>().car = New<GoUpTriger>().car = car.gameObject;
+        a.havePeople = b.havePeople = true;
         Host.PressKey(KeyCode.V);
         Host.Frames(90);
         Assert.True(car.isCanUse);

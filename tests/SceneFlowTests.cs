@@ -218,7 +218,7 @@ public class SceneFlowTests
         Assert.Equal("Loading", Scene);
         Wait(3);
         Assert.Equal("Garage", Scene);
-        Assert.True(GameObject.Find("ChangeScene") == null);
+        Assert.Equal("Garage", ChangeScene.lastSceneName);
     }
 
     [Fact]
