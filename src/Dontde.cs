@@ -8,7 +8,7 @@ public class Dontde : MonoBehaviour {
     }
 
     [ContextMenu("fgfgd")]
-    void sas()
+    void DestroyTrees()
     {
         while (GameObject.Find("Tree")!=null)
         {
