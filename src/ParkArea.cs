@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 public class ParkArea : MonoBehaviour {
     public ParkTriger[] Sides;
@@ -52,9 +51,6 @@ public class ParkArea : MonoBehaviour {
                     time = completeTime;
                     succeed = true;
                     
-                    Hashtable hs = new Hashtable();
-
-                    hs.Add("fuck", gameObject);
                     if (bar)
                     {
                         Destroy(bar.gameObject);

@@ -88,8 +88,7 @@ public class SaveMesh : MonoBehaviour
         //write uv
 		foreach (Vector2 v in mesh.uv)
         {
-			Vector3 temp = v;
-            sb.Append(string.Format(CultureInfo.InvariantCulture, "vt {0} {1}\n", temp.x, temp.y));
+            sb.Append(string.Format(CultureInfo.InvariantCulture, "vt {0} {1}\n", v.x, v.y));
         }
 
         for (int material = 0; material < mesh.subMeshCount; material++)

@@ -143,9 +143,7 @@ public class TerrainPlaneSetter : MonoBehaviour
     [ContextMenu("SetToTestPosition")]
     public void SetToTestPosition()
     {
-        string log = "old Position " + testTransform.position.ToString("F6");
         testTransform.position = TerrainToWorldPosition(new Vector3(testXIndex, GetToTargetPositionHeight(), testYIndex));
-        log += " new Position " + testTransform.position.ToString("F6");
     }
 
     [ContextMenu("SetToTestHeight")]
