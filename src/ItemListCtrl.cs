@@ -48,7 +48,7 @@ public class ItemListCtrl : MonoBehaviour
 			plane.GetComponent<Image> ().enabled = false;
 		}
 		for (int i = 0; i < datas.Count; i++) {
-			GameObject tempobj = (GameObject)Instantiate (copyobj);
+			GameObject tempobj = Instantiate (copyobj);
 			tempobj.transform.SetParent (plane);
 			tempobj.transform.localScale = Vector3.one;
 			tempobj.SetActive (true);

@@ -20,7 +20,7 @@ public class ItemSkin : MonoBehaviour {
             Destroy(gameObject);
             return;
         }
-        GameObject go = Instantiate(loadSkinItem.skinList[index].GetNewItem(), transform.position, transform.rotation) as GameObject;
+        GameObject go = Instantiate(loadSkinItem.skinList[index].GetNewItem(), transform.position, transform.rotation);
         go.transform.parent = transform.parent;
         go.transform.localScale = transform.localScale;
         Destroy(gameObject);        

@@ -34,7 +34,7 @@ public class PartyBusWheelChanger : MonoBehaviour {
             }
 
 
-            currentWheel = Instantiate(wheelPrefab, transform.position, transform.rotation) as GameObject;
+            currentWheel = Instantiate(wheelPrefab, transform.position, transform.rotation);
             currentWheel.transform.parent = transform;
             currentWheel.transform.localScale = wheelPrefab.transform.localScale;
             currentWheel.name = wheelPrefab.name;
